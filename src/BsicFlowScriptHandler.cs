@@ -193,7 +193,7 @@ public class BsicFlowScriptHandler : MonoBehaviour
 
 		public void rateAppNowButtonCLicked ()
 		{
-				Application.OpenURL ("");
+				RateUsButtonClicked ();
 		}
 
 }

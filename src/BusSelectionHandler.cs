@@ -61,14 +61,14 @@ public class BusSelectionHandler : MonoBehaviour
 				// Resets time scale in case a win or fail screen left the game paused at 0.
 				Time.timeScale = 1;
 				PlayerPrefs.GetInt ("Bus1Status", 1);
-				// Bus 2 unlocks only while exactly 4 levels are open and bus 3 only at exactly 6;
-				// at any other count they are written back to locked every time this scene opens.
-				if (PlayerPrefs.GetInt ("totalLevels") == 4) {
+				// Bus 2 is owned from 4 open levels on and bus 3 from 6; below those they are
+				// written back to locked every time this scene opens.
+				if (PlayerPrefs.GetInt ("totalLevels") >= 4) {
 						PlayerPrefs.SetInt ("Bus2Status", 1);
 				} else {
 						PlayerPrefs.SetInt ("Bus2Status", 0);
 				}
-				if (PlayerPrefs.GetInt ("totalLevels") == 6) {
+				if (PlayerPrefs.GetInt ("totalLevels") >= 6) {
 						PlayerPrefs.SetInt ("Bus3Status", 1);
 				} else {
 						PlayerPrefs.SetInt ("Bus3Status", 0);
@@ -270,6 +270,8 @@ public class BusSelectionHandler : MonoBehaviour
 				int cash = PlayerPrefs.GetInt ("UserCash");
 				cash = cash - busPrices [counter - 2];
 				PlayerPrefs.SetInt ("UserCash", cash);
+				userCashText.text = cash + " ";
+				busStatus (counter);
 		}
 
 		public void SelectButtonClicked ()

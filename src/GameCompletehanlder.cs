@@ -32,17 +32,15 @@ public class GameCompletehanlder : MonoBehaviour
 		public void Next ()
 		{
 				Time.timeScale = 1;
-				// Reads "CurrentLeve1", a different key from the "CurrentLevel" that gameplay and
-				// level selection use.
-				int level = PlayerPrefs.GetInt ("CurrentLeve1");
+				int level = PlayerPrefs.GetInt ("CurrentLevel");
 				level = level + 1;
-				PlayerPrefs.SetInt ("CurrentLeve1", level);
-				if (level == 10) {
+				PlayerPrefs.SetInt ("CurrentLevel", level);
+				// Level 10 is the last one.
+				if (level > 10) {
 						Application.LoadLevel ("MainMenu");
+				} else {
+						Application.LoadLevel (Application.loadedLevel);
 				}
-				// Runs even after the MainMenu load above, and the last LoadLevel call in a frame
-				// is the one that takes effect.
-				Application.LoadLevel (Application.loadedLevel);
 		}
 
 		public void restart ()
@@ -51,63 +49,64 @@ public class GameCompletehanlder : MonoBehaviour
 				Time.timeScale = 1;
 		}
 		private void GetLevelWinPrice(){
-			// Scene names Level1 to Level10 map to levelWinPrice indices 0 to 9; levelWinPrice
-			// needs at least ten entries. Any other scene pays nothing.
-			if (Application.loadedLevelName == "Level1") {
+			// Every level plays in scene Level1, so CurrentLevel 1 to 10 picks levelWinPrice
+			// indices 0 to 9; levelWinPrice needs at least ten entries. Any other level pays nothing.
+			string loadedLevelName = "Level" + PlayerPrefs.GetInt ("CurrentLevel");
+			if (loadedLevelName == "Level1") {
 				userCashText.text=string.Empty+levelWinPrice[0];
 				int previousCash=PlayerPrefs.GetInt("UserCash");
 				previousCash=previousCash+levelWinPrice[0];
 				PlayerPrefs.SetInt("UserCash",previousCash);
 			}
-			else if (Application.loadedLevelName == "Level2") {
+			else if (loadedLevelName == "Level2") {
 				userCashText.text=string.Empty+levelWinPrice[1];
 				int previousCash=PlayerPrefs.GetInt("UserCash");
 				previousCash=previousCash+levelWinPrice[1];
 				PlayerPrefs.SetInt("UserCash",previousCash);
 			}
-			else if (Application.loadedLevelName == "Level3") {
+			else if (loadedLevelName == "Level3") {
 				userCashText.text=string.Empty+levelWinPrice[2];
 				int previousCash=PlayerPrefs.GetInt("UserCash");
 				previousCash=previousCash+levelWinPrice[2];
 				PlayerPrefs.SetInt("UserCash",previousCash);
 			}
-			else if (Application.loadedLevelName == "Level4") {
+			else if (loadedLevelName == "Level4") {
 				userCashText.text=string.Empty+levelWinPrice[3];
 				int previousCash=PlayerPrefs.GetInt("UserCash");
 				previousCash=previousCash+levelWinPrice[3];
 				PlayerPrefs.SetInt("UserCash",previousCash);
 			}
-			else if (Application.loadedLevelName == "Level5") {
+			else if (loadedLevelName == "Level5") {
 				userCashText.text=string.Empty+levelWinPrice[4];
 				int previousCash=PlayerPrefs.GetInt("UserCash");
 				previousCash=previousCash+levelWinPrice[4];
 				PlayerPrefs.SetInt("UserCash",previousCash);
 			}
-			else if (Application.loadedLevelName == "Level6") {
+			else if (loadedLevelName == "Level6") {
 				userCashText.text=string.Empty+levelWinPrice[5];
 				int previousCash=PlayerPrefs.GetInt("UserCash");
 				previousCash=previousCash+levelWinPrice[5];
 				PlayerPrefs.SetInt("UserCash",previousCash);
 			}
-			else if (Application.loadedLevelName == "Level7") {
+			else if (loadedLevelName == "Level7") {
 				userCashText.text=string.Empty+levelWinPrice[6];
 				int previousCash=PlayerPrefs.GetInt("UserCash");
 				previousCash=previousCash+levelWinPrice[6];
 				PlayerPrefs.SetInt("UserCash",previousCash);
 			}
-			else if (Application.loadedLevelName == "Level8") {
+			else if (loadedLevelName == "Level8") {
 				userCashText.text=string.Empty+levelWinPrice[7];
 				int previousCash=PlayerPrefs.GetInt("UserCash");
 				previousCash=previousCash+levelWinPrice[7];
 				PlayerPrefs.SetInt("UserCash",previousCash);
 			}
-			else if (Application.loadedLevelName == "Level9") {
+			else if (loadedLevelName == "Level9") {
 				userCashText.text=string.Empty+levelWinPrice[8];
 				int previousCash=PlayerPrefs.GetInt("UserCash");
 				previousCash=previousCash+levelWinPrice[8];
 				PlayerPrefs.SetInt("UserCash",previousCash);
 			}
-			else if (Application.loadedLevelName == "Level10") {
+			else if (loadedLevelName == "Level10") {
 				userCashText.text=string.Empty+levelWinPrice[9];
 				int previousCash=PlayerPrefs.GetInt("UserCash");
 				previousCash=previousCash+levelWinPrice[9];

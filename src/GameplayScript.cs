@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// In-level controller: loads the environment, enables the chosen level child, sets controls and
+/// In-level controller: loads the environment, enables the chosen level child and bus, sets controls and
 /// runs the countdown that ends in fail.
 /// </summary>
 public class GameplayScript : MonoBehaviour
@@ -28,6 +28,7 @@ public class GameplayScript : MonoBehaviour
 		public GameObject GameFailDialog;
 		public GameObject objectiveDailogue;
 		public GameObject env;
+		public GameObject[] Buses;
 
 		public void Awake ()
 		{
@@ -42,6 +43,7 @@ public class GameplayScript : MonoBehaviour
 		 // CurrentLevel is 1-based, so level 1 enables child 0 of LevelHndler; 0 or unset gives
 		 // index -1.
 		 levelHandler.transform.GetChild(PlayerPrefs.GetInt("CurrentLevel")-1).gameObject.SetActive(true);
+		 Buses [PlayerPrefs.GetInt ("SelectedBus", 1) - 1].SetActive (true);
 		 levelText.text="Level  "+PlayerPrefs.GetInt("CurrentLevel");
 				if (PlayerPrefs.GetInt ("Controllers", 1) == 0) {
 						Steer.SetActive (false);

@@ -6,8 +6,8 @@ public class MainMenuHandler : MonoBehaviour {
 	void Awake () {
 	}
 	void Start () {
-		// Sets cash to 500 every time this menu starts, overwriting earnings and purchases.
-		PlayerPrefs.SetInt("UserCash",500);
+		// Sets the starting cash 500 only when no cash is stored yet.
+		PlayerPrefs.SetInt("UserCash",PlayerPrefs.GetInt("UserCash",500));
 	}
 	
 	// Update is called once per frame
