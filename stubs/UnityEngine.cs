@@ -23,7 +23,7 @@ namespace UnityEngine {
 		}
 
 		public static T FindObjectOfType<T> () where T : Object {
-			return Engine.objects.Where (g => g.activeInHierarchy).SelectMany (g => g.components).OfType<T> ().FirstOrDefault ();
+			return Engine.Live ().OfType<T> ().FirstOrDefault ();
 		}
 	}
 
@@ -342,8 +342,13 @@ namespace UnityEngine {
 			Begin ();
 		}
 
+		// The components of the scene's active objects.
+		internal static IEnumerable<Component> Live () {
+			return objects.Where (g => g.activeInHierarchy).SelectMany (g => g.components);
+		}
+
 		static List<MonoBehaviour> Scripts () {
-			return objects.Where (g => g.activeInHierarchy).SelectMany (g => g.components.OfType<MonoBehaviour> ()).ToList ();
+			return Live ().OfType<MonoBehaviour> ().ToList ();
 		}
 
 		// Awake once for scripts on active objects, then Start once for the enabled ones, until
