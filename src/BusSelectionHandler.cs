@@ -200,7 +200,9 @@ public class BusSelectionHandler : MonoBehaviour
 				} else if (busNo == 4) {
 						
 						if (status == 0) {
+								Locked.SetActive (true);
 								buyButton.SetActive (true);
+								selectbutton.SetActive (false);
 								checkBusesStatus = busesStatus [busNo - 2];
 								checkBusesStatus.SetActive (true);
 						} else {
