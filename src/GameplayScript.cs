@@ -131,16 +131,16 @@ public class GameplayScript : MonoBehaviour
 				Time.timeScale = 0;
 		}
 		/// <summary>
-		/// Despite the names, returns minutes and seconds: 75.4 gives "1 : 15", 65 gives "1 : 05".
+		/// Returns minutes and seconds: 75.4 gives "1 : 15", 65 gives "1 : 05".
 		/// </summary>
 		string ToMinuteSeconds (float time)
 		{
-				int seconds = (int)time / 60;
-				int milliseconds = (int)time % 60;
-				if (milliseconds < 10) {
-						return seconds + " : 0" + milliseconds;
+				int minutes = (int)time / 60;
+				int seconds = (int)time % 60;
+				if (seconds < 10) {
+						return minutes + " : 0" + seconds;
 				} else {
-						return seconds + " : " + milliseconds;
+						return minutes + " : " + seconds;
 				}
 		}
 		public void testButonClicked(){
