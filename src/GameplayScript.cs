@@ -20,8 +20,6 @@ public class GameplayScript : MonoBehaviour
 		public Text mphText;
 		public GameObject character;
 		public Text levelText;
-		string kphText1;
-		string mphText1;
 		public float LevelTime;
 		private float currentTime;
 		public GameObject GameCompleteDialog;
@@ -86,13 +84,8 @@ public class GameplayScript : MonoBehaviour
 
 		void Update ()
 		{
-				kphText1=string.Format("{0:0.0}",PlayerPrefs.GetFloat("BusSpeedInKPH"));
-		
-				kphText.text=kphText1;
-				mphText1=string.Format("{0:0.0}",PlayerPrefs.GetFloat("BusSpeedInMPH"));
-		    
-			
-				mphText.text=mphText1;
+				kphText.text=string.Format("{0:0.0}",PlayerPrefs.GetFloat("BusSpeedInKPH"));
+				mphText.text=string.Format("{0:0.0}",PlayerPrefs.GetFloat("BusSpeedInMPH"));
 				// The clock runs only after ShowGameButtons sets isGameStarted, and pauses with
 				// the pause menu.
 				if (isGameStarted && currentTime>0 && !PauseMenuScript.isGamePaused) {
@@ -101,8 +94,6 @@ public class GameplayScript : MonoBehaviour
 				} else if (isGameStarted && !isGameComplete && currentTime <= 0 && !PauseMenuScript.isGamePaused) {
 						ShowGameOver ();
 				}
-				
-				return;
 		}
 			public void ShowGameOver ()
 		{
