@@ -94,7 +94,7 @@ public class FinalPositionScript : MonoBehaviour {
     }
     void OnTriggerEnter(Collider other)
     {
-        if (other.GetComponent<Collider>().tag.Equals("Player"))
+        if (other.tag.Equals("Player"))
         {
             isInParkingPosition = true;
             parkingImage.gameObject.SetActive(true);
@@ -103,7 +103,7 @@ public class FinalPositionScript : MonoBehaviour {
     }
     void OnTriggerExit(Collider other)
     {
-        if (other.GetComponent<Collider>().tag.Equals("Player"))
+        if (other.tag.Equals("Player"))
         {
             // Leaving the zone resets fill to 0, so parking restarts from empty on re-entry.
             isInParkingPosition = false;
