@@ -51,62 +51,62 @@ public class GameCompletehanlder : MonoBehaviour
 		private void GetLevelWinPrice(){
 			// Every level plays in scene Level1, so CurrentLevel 1 to 10 picks levelWinPrice
 			// indices 0 to 9; levelWinPrice needs at least ten entries. Any other level pays nothing.
-			string loadedLevelName = "Level" + PlayerPrefs.GetInt ("CurrentLevel");
-			if (loadedLevelName == "Level1") {
+			string currentLevelName = "Level" + PlayerPrefs.GetInt ("CurrentLevel");
+			if (currentLevelName == "Level1") {
 				userCashText.text=string.Empty+levelWinPrice[0];
 				int previousCash=PlayerPrefs.GetInt("UserCash");
 				previousCash=previousCash+levelWinPrice[0];
 				PlayerPrefs.SetInt("UserCash",previousCash);
 			}
-			else if (loadedLevelName == "Level2") {
+			else if (currentLevelName == "Level2") {
 				userCashText.text=string.Empty+levelWinPrice[1];
 				int previousCash=PlayerPrefs.GetInt("UserCash");
 				previousCash=previousCash+levelWinPrice[1];
 				PlayerPrefs.SetInt("UserCash",previousCash);
 			}
-			else if (loadedLevelName == "Level3") {
+			else if (currentLevelName == "Level3") {
 				userCashText.text=string.Empty+levelWinPrice[2];
 				int previousCash=PlayerPrefs.GetInt("UserCash");
 				previousCash=previousCash+levelWinPrice[2];
 				PlayerPrefs.SetInt("UserCash",previousCash);
 			}
-			else if (loadedLevelName == "Level4") {
+			else if (currentLevelName == "Level4") {
 				userCashText.text=string.Empty+levelWinPrice[3];
 				int previousCash=PlayerPrefs.GetInt("UserCash");
 				previousCash=previousCash+levelWinPrice[3];
 				PlayerPrefs.SetInt("UserCash",previousCash);
 			}
-			else if (loadedLevelName == "Level5") {
+			else if (currentLevelName == "Level5") {
 				userCashText.text=string.Empty+levelWinPrice[4];
 				int previousCash=PlayerPrefs.GetInt("UserCash");
 				previousCash=previousCash+levelWinPrice[4];
 				PlayerPrefs.SetInt("UserCash",previousCash);
 			}
-			else if (loadedLevelName == "Level6") {
+			else if (currentLevelName == "Level6") {
 				userCashText.text=string.Empty+levelWinPrice[5];
 				int previousCash=PlayerPrefs.GetInt("UserCash");
 				previousCash=previousCash+levelWinPrice[5];
 				PlayerPrefs.SetInt("UserCash",previousCash);
 			}
-			else if (loadedLevelName == "Level7") {
+			else if (currentLevelName == "Level7") {
 				userCashText.text=string.Empty+levelWinPrice[6];
 				int previousCash=PlayerPrefs.GetInt("UserCash");
 				previousCash=previousCash+levelWinPrice[6];
 				PlayerPrefs.SetInt("UserCash",previousCash);
 			}
-			else if (loadedLevelName == "Level8") {
+			else if (currentLevelName == "Level8") {
 				userCashText.text=string.Empty+levelWinPrice[7];
 				int previousCash=PlayerPrefs.GetInt("UserCash");
 				previousCash=previousCash+levelWinPrice[7];
 				PlayerPrefs.SetInt("UserCash",previousCash);
 			}
-			else if (loadedLevelName == "Level9") {
+			else if (currentLevelName == "Level9") {
 				userCashText.text=string.Empty+levelWinPrice[8];
 				int previousCash=PlayerPrefs.GetInt("UserCash");
 				previousCash=previousCash+levelWinPrice[8];
 				PlayerPrefs.SetInt("UserCash",previousCash);
 			}
-			else if (loadedLevelName == "Level10") {
+			else if (currentLevelName == "Level10") {
 				userCashText.text=string.Empty+levelWinPrice[9];
 				int previousCash=PlayerPrefs.GetInt("UserCash");
 				previousCash=previousCash+levelWinPrice[9];
