@@ -6,7 +6,6 @@ using UnityEngine.UI;
 /// </summary>
 public class GameCompletehanlder : MonoBehaviour
 {
-	int t;
 	public Text userCashText;
 	public int[] levelWinPrice;
 		// Use this for initialization

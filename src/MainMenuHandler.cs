@@ -1,7 +1,6 @@
 using UnityEngine;
 
 public class MainMenuHandler : MonoBehaviour {
-	int t;
 	// Use this for initialization
 	void Awake () {
 	}
